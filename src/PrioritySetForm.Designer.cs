@@ -1,0 +1,50 @@
+namespace PPProLib_02
+{
+	partial class PrioritySetForm
+	{
+		private System.ComponentModel.IContainer components = null;
+
+		protected override void Dispose(bool disposing)
+		{
+			if (disposing && (components != null))
+			{
+				components.Dispose();
+			}
+			base.Dispose(disposing);
+		}
+
+		private void InitializeComponent()
+		{
+			this.elementHost1 = new System.Windows.Forms.Integration.ElementHost();
+			this.prioritySetControl1 = new PPProLib_02.PrioritySetControl();
+			this.SuspendLayout();
+			//
+			// elementHost1
+			//
+			this.elementHost1.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.elementHost1.Location = new System.Drawing.Point(0, 0);
+			this.elementHost1.Name = "elementHost1";
+			this.elementHost1.Size = new System.Drawing.Size(320, 178);
+			this.elementHost1.TabIndex = 0;
+			this.elementHost1.Text = "elementHost1";
+			this.elementHost1.Child = this.prioritySetControl1;
+			//
+			// PrioritySetForm
+			//
+			this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 12F);
+			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+			this.ClientSize = new System.Drawing.Size(320, 178);
+			this.Controls.Add(this.elementHost1);
+			this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.None;
+			this.Name = "PrioritySetForm";
+			this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
+			this.Text = "PrioritySetForm";
+			this.TopMost = true;
+			this.Load += new System.EventHandler(this.PrioritySetForm_Load);
+			this.ResumeLayout(false);
+		}
+
+		private System.Windows.Forms.Integration.ElementHost elementHost1;
+		private PrioritySetControl prioritySetControl1;
+	}
+}
