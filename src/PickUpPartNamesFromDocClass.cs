@@ -8,7 +8,6 @@ using System.Windows.Documents;
 using System.IO;
 //=========
 using PPProLib_02;
-using Files_Ceras_Library;
 using System.Runtime.InteropServices;
 
 namespace PPProLib_02

@@ -1,4 +1,4 @@
-using NameWorkClass;
+using static PPProLib_02.NameWorkClass;
 using System;
 using System.Collections.Generic;
 using System.Linq;
