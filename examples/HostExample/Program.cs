@@ -1,0 +1,32 @@
+using System;
+using System.IO;
+using PPProLib_02;
+
+namespace HostExample
+{
+    /// <summary>
+    /// Plays the editor macro's part: creates the add-in (which opens the tool window), hands it
+    /// the text and the reference sign, and prints each part name it pops, with KeyMode, until it
+    /// pops "". Space, Shift+Space, Enter and Delete in the tool window move through the names.
+    /// </summary>
+    static class Program
+    {
+        [STAThread]
+        static void Main(string[] args)
+        {
+            if (args.Length < 2)
+            {
+                Console.WriteLine("usage: HostExample <text file> <reference sign>");
+                return;
+            }
+            PPProMainClass ppPro = new PPProMainClass();
+            ppPro.targetText = File.ReadAllText(args[0]);
+            ppPro.targetMark = args[1];
+            string name;
+            while ((name = ppPro.poppedName) != "")
+            {
+                Console.WriteLine(name + "\t" + ppPro.KeyMode);
+            }
+        }
+    }
+}
