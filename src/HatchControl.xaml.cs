@@ -13,11 +13,23 @@ namespace PPProLib_02
 		/// </summary>
 		public PPProDataClass pppBaseData = new PPProDataClass();
 
+		/// <summary>
+		/// 保存されたスイッチと優先順位を表示する。
+		/// </summary>
 		public HatchControl()
 		{
 			InitializeComponent();
-			InternalCheckColorPanel.DataContext = false;
-			ExternalCheckColorPanel.DataContext = false;
+
+			bool? internalFileCheck, externalFileCheck, textDispSelectCheck;
+			HatchStyleDataClass.getFileCheckValueFromXMLStyleData(out internalFileCheck, out externalFileCheck, out textDispSelectCheck);
+			InternalSelectCheckBox.IsChecked = internalFileCheck;
+			ExternalSelectCheckBox.IsChecked = externalFileCheck;
+			TextDispSelectCheckBox.IsChecked = textDispSelectCheck;
+
+			bool internalPriority, externalPriority;
+			HatchStyleDataClass.getBothPriorityValueFromXMLStyleData(out internalPriority, out externalPriority);
+			InternalCheckColorPanel.DataContext = internalPriority;
+			ExternalCheckColorPanel.DataContext = externalPriority;
 		}
 	}
 }

@@ -38,6 +38,7 @@ namespace PPProLib_02
 			this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedToolWindow;
 			this.Name = "HatchForm";
 			this.ShowInTaskbar = false;
+			this.StartPosition = System.Windows.Forms.FormStartPosition.Manual;
 			this.Text = "PPPro";
 			this.TopMost = true;
 			this.ResumeLayout(false);
