@@ -169,7 +169,19 @@ namespace PPProLib_02
         /// <returns></returns>
         private int getNameListFromLineStr(string markStr, string LineStr, ref List<string> nameList)
         {
-            //間に合わせ
+            // 符号の直前にあるカタカナ・漢字の連なりを名称とする
+            for (int markIndex = LineStr.IndexOf(markStr); markStr != "" && markIndex > -1; markIndex = LineStr.IndexOf(markStr, markIndex + markStr.Length))
+            {
+                int nameTopIndex = markIndex;
+                while (nameTopIndex > 0 && (pickUpNameClass.uniIsKatakana(LineStr[nameTopIndex - 1]) || pickUpNameClass.uniIsKanji(LineStr[nameTopIndex - 1])))
+                {
+                    nameTopIndex--;
+                }
+                if (nameTopIndex < markIndex)
+                {
+                    nameList.Add(LineStr.Substring(nameTopIndex, markIndex - nameTopIndex));
+                }
+            }
             return nameList.Count;
         }
         #endregion

@@ -353,7 +353,7 @@ namespace PPProLib_02
         /// 
         /// 
         /// 
-        public bool uniIsKanji(char srcChar)
+        public static bool uniIsKanji(char srcChar)
         {
             // The iteration mark is counted as kanji so names that contain it are not cut at it.
             if (srcChar == 0x3005)   // =  漢字の繰り返し記号
