@@ -167,7 +167,7 @@ namespace PPProLib_02
                 // scan already accepted into the name.
                 oldState = KansuushiString();
             }
-            if (this.currentIndex >= 0)
+            if (this.currentIndex < this.endIndex)
             {
                 // Head trimming moves currentIndex rightward and so can shorten the name from its
                 // left end.
