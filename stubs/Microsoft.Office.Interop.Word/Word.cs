@@ -2,8 +2,9 @@
 // and no package serves them. This assembly only declares the Word types and members that
 // PPProLibrary02 calls (NameWorkClass, ExternalFileListControl), so the library builds here.
 // Nothing implements them: Word itself is created through COM from its CLSID, which fails
-// outside Windows, and the callers catch that. On Windows, Office's own
-// Microsoft.Office.Interop.Word assembly takes the place of this one.
+// outside Windows, and the callers catch that. These are plain interfaces, not COM ones: on
+// Windows too the cast of Word's object fails and is caught, so no Word file is read. A build that
+// reads them references Office's own Microsoft.Office.Interop.Word in place of this project.
 namespace Microsoft.Office.Interop.Word
 {
     public enum WdSaveOptions
