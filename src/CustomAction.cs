@@ -54,7 +54,9 @@ namespace PPProLib_02
 				if (!System.IO.Directory.Exists(createFolderPath))
 					System.IO.Directory.CreateDirectory(createFolderPath);
 
-				var ProgFilesx86 = Environment.GetFolderPath(Environment.SpecialFolder.ProgramFilesX86);
+				// The files are looked up in the PPProLib folder beside the installed library, wherever
+				// the user installed it.
+				var libraryFolder = System.IO.Path.GetDirectoryName(typeof(CustomAction).Assembly.Location);
 
 				// DefaultDesktopOnly shows the box on the active desktop while the installer is
 				// running.
@@ -77,7 +79,7 @@ namespace PPProLib_02
 
 						// Overwrite must be true, since this line is also reached after the user
 						// agrees to replace an existing file.
-						System.IO.File.Copy(ProgFilesx86+@"\"+directoryName+@"\"+iFileName.Item1, createFolderPath+@"\"+iFileName.Item1, true);
+						System.IO.File.Copy(libraryFolder+@"\"+directoryName+@"\"+iFileName.Item1, createFolderPath+@"\"+iFileName.Item1, true);
 					}
 					catch (Exception e)
 					{ MessageBox.Show(e.Message); }

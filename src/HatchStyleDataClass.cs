@@ -279,16 +279,15 @@ namespace PPProLib_02
         public static void HatchStyleDataToXML(Point HatchPoint,
             bool internalFileCheck, bool externalFileCheck, bool internalPriority, bool externalPriority, bool textDispSelectCheck)
         {
-            // Carry the stored height over unchanged; if the file is missing this is an empty
-            // string, so the saved HatchHeight element is empty and a later int.Parse of it in
-            // getAllValueFromXMLStyleData throws.
+            // Carry the stored height over unchanged; with no stored height (no file yet) the
+            // HatchHeight element is left out, so the readers keep their defaults.
             string nowHatchHeight = getHeightValueFromXMLStyleData();
 
             // The root element name is built from the enum text, so renaming an enum member
             // changes the file format and old files stop matching.
             XNamespace ns = HatchStyleEnum.HatchStyle.ToString();
             var xdoc = new XElement(ns.ToString(),
-                 new XElement(HatchStyleEnum.HatchHeight.ToString(), nowHatchHeight),
+                 nowHatchHeight == "" ? null : new XElement(HatchStyleEnum.HatchHeight.ToString(), nowHatchHeight),
                  new XElement(HatchStyleEnum.HatchPointX.ToString(), HatchPoint.X.ToString()),
                  new XElement(HatchStyleEnum.HatchPointY.ToString(), HatchPoint.Y.ToString()),
                  new XElement(HatchStyleEnum.InternalFileCheck.ToString(), internalFileCheck.ToString()),

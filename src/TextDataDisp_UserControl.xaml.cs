@@ -145,7 +145,7 @@ public partial class TextDataDisp_UserControl : UserControl
                             break;
                         case "SplitterPosition":
                             this!.BaseGrid.ColumnDefinitions[0].Width = new System.Windows.GridLength(
-                                double.Parse(xe_child.Value));
+                                double.Parse(xe_child.Value, System.Globalization.CultureInfo.InvariantCulture));
                             break;
                     }
                 }

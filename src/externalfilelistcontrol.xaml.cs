@@ -544,8 +544,8 @@ namespace PPProLib_02
 
 				#region この UserControl のデザイン保存
 				new XElement("ExternalFileListDesign",
-					new XElement("FormXPosition", this.ParentFormPosition.X.ToString()),
-					new XElement("FormYPosition", this.ParentFormPosition.Y.ToString()),
+					new XElement("FormXPosition", this.ParentFormPosition.X),
+					new XElement("FormYPosition", this.ParentFormPosition.Y),
 					new XElement("FormHeight", this.ParentFormHeight),
 					new XElement("FormWidth", this.ParentFormWidth))
 
@@ -639,8 +639,8 @@ namespace PPProLib_02
 
 				if (Ext.Name == "ExternalFileListDesign")
 				{
-					// The positions are saved as the text of Point.X and Point.Y, so they are
-					// parsed back as double. The height and width are saved as int and must parse
+					// The positions are saved as Point.X and Point.Y in XML's culture-free form, so
+					// they are parsed back as double. The height and width are saved as int and must parse
 					// as int.
 					this.ParentFormPosition = new Point((double)(double)Ext.Element("FormXPosition"), (double)(double)Ext.Element("FormYPosition"));
 					this.ParentFormHeight = (int)Ext.Element("FormHeight");

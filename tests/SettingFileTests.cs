@@ -93,6 +93,16 @@ public class HatchStyleDataClassTests : IDisposable
     }
 
     [Fact]
+    public void AFirstSaveWithNoFileCanBeReadBack()
+    {
+        File.Delete(HatchStyleDataClass.fileAllPath);
+
+        HatchStyleDataClass.HatchStyleDataToXML(new System.Drawing.Point(30, 40), true, false, true, false, false);
+
+        Assert.Equal((20, 30, 40, true, false, true, false, false), AllValues());
+    }
+
+    [Fact]
     public void WritingTheHeightKeepsTheRest()
     {
         HatchStyleDataClass.HatchStyleDataToXML(77);
