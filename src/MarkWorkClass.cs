@@ -40,12 +40,13 @@ namespace PPProLib_02
             frontLength = 0;
             rearMarkPart = "";
             rearLength = 0;
-            // With both texts null or empty it returns 0 and leaves wholeOfMark and wholeLenOfMark
-            // as the previous call set them.
+            // With both texts null or empty it returns 0 and empties wholeOfMark and wholeLenOfMark.
             if ((frontText == null || frontText == ""))
             {
                 if (rearText == null || rearText == "")
                 {
+                    _wholeOfMark = "";
+                    _wholeLenOfMark = 0;
                     return 0;
                 }
             }

@@ -106,6 +106,11 @@ namespace PPProLib_02
         /// </summary>
         public bool threadEndFlag = false;
 
+        /// <summary>
+        /// 実行中の氏名抽出。EndingSetはこれを止めて終わるのを待ち、nullにする。
+        /// </summary>
+        Task listupTask = null;
+
         #endregion
 
         #region コンストラクタ(NameWorkクラス)
@@ -259,7 +264,8 @@ namespace PPProLib_02
         {
             foreach (Tuple<string, string> fileAllPath_title in etList)
             {
-                if (!File.Exists(fileAllPath_title.Item1))
+                // A stop from EndingSet leaves the remaining files unopened.
+                if (threadEndFlag || !File.Exists(fileAllPath_title.Item1))
                 {
                     continue;
                 }
@@ -302,8 +308,8 @@ namespace PPProLib_02
                     ref missing, ref missing, ref missing);
                 int ptMax = doc.Paragraphs.Count;
                 // Word's Paragraphs collection starts at 1, so the loop runs from 1 to Count
-                // inclusive.
-                for (int ptIndex = 1; ptIndex <= ptMax; ptIndex++)
+                // inclusive, or until EndingSet stops the extraction.
+                for (int ptIndex = 1; ptIndex <= ptMax && !threadEndFlag; ptIndex++)
                 {
                     // The paragraph text includes its closing paragraph mark. A failure in one
                     // paragraph is dropped and the loop moves on.
@@ -364,6 +370,11 @@ namespace PPProLib_02
                             }
                             pickUpNameFromText(pickUpText, fileAllPath_title.Item1, fileAllPath_title.Item2);
                         }
+                        // A read error ends the file, as it would come back on every later read.
+                        catch (IOException)
+                        {
+                            throw;
+                        }
                         catch (Exception)
                         {
                         }
@@ -383,6 +394,11 @@ namespace PPProLib_02
         /// <param name="textForTarget"></param>
         private void pickUpNameFromText(string textForTarget, string fileAllPath, string fileTitle)
         {
+            // EndingSet has told the extraction to stop: the rest of the lines add no names.
+            if (threadEndFlag)
+            {
+                return;
+            }
             int nameEndIndex = -1;
             int nameTopIndex = -1;
             int nameTopIndexLimit = 0;
@@ -533,19 +549,24 @@ namespace PPProLib_02
         /// <returns></returns>
         public async Task getName()
         {
+            Task task = listupTask = Task.Run(new Action(listupName));
             try
             {
-                await Task.Run(new Action(listupName));
+                await task;
             }
             catch (Exception)
             {
             }
             finally
             {
-                threadEndFlag = true;
-                if (PartsNameLinkedList != null && PartsNameLinkedList.Count > 0)
+                // An extraction that EndingSet has ended leaves the flags of the next one alone.
+                if (task == listupTask)
                 {
-                    KeyMode = KeyModeType.SearchEnd;
+                    threadEndFlag = true;
+                    if (PartsNameLinkedList != null && PartsNameLinkedList.Count > 0)
+                    {
+                        KeyMode = KeyModeType.SearchEnd;
+                    }
                 }
             }
         }
@@ -986,6 +1007,14 @@ namespace PPProLib_02
             }
             #endregion
 
+            // An extraction still running is told to stop and waited for, so that it adds no names
+            // to the next list.
+            threadEndFlag = true;
+            if (listupTask != null)
+            {
+                Task.WaitAny(listupTask);
+            }
+            listupTask = null;
             initialSetFinished = false;
             PartsNameLinkedListNode = null;
             threadEndFlag = false;

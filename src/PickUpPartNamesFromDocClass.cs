@@ -104,9 +104,9 @@ namespace PPProLib_02
         private int getNameListFromTextStr(string markStr, string TextStr)
         {
             int rtStrokes = 0;
-            // Reversed LF-CR pairs are normalised first, so the next replace turns every line
-            // break into a single LF.
-            string workStr = TextStr.Replace("\n\r", "\r\n");
+            // CR-LF pairs are turned into LF first, so the LF-CR of a blank line is not taken for a
+            // reversed pair; the reversed LF-CR pairs left are then turned into LF as well.
+            string workStr = TextStr.Replace("\r\n", "\n").Replace("\n\r", "\n");
             IEnumerable<string> LineStrs = workStr.Replace("\r\n", "\n").Split('\n');
             System.Windows.Forms.MessageBox.Show("内部－最初の行：" + LineStrs.First().ToString());
             System.Windows.Forms.MessageBox.Show("内部－最後の行：" + LineStrs.Last().ToString());

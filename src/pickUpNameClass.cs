@@ -397,7 +397,7 @@ namespace PPProLib_02
                         string cStr = ParentNWC.headRemovalStrings[i];
                         // The prefix is compared starting just after currentIndex, which is the
                         // first character of the name, and the match must fit within endIndex.
-                        if (((endIndex - currentIndex + 1) >= cStr.Length) 
+                        if (((endIndex - currentIndex) >= cStr.Length) 
                             && (cStr == targetText.Substring(currentIndex + 1, cStr.Length)))
                         {
                             // After a match, the list restarts from the top so stacked prefixes
@@ -459,15 +459,17 @@ namespace PPProLib_02
         private automatonMethod_ID RemoveString()
         {
             string getAstr;
+            // With a bracketed remark the name ends just before its opening bracket.
+            int nameEndIndex = (hosoku_KAKKO_TopIndex < endIndex) ? hosoku_KAKKO_TopIndex - 1 : endIndex;
             if ((ParentNWC.removalMatchStrings != null) && (ParentNWC.removalMatchStrings.Count >= 1))
             {
                 foreach( string cStr in ParentNWC.removalMatchStrings)
                 {
                     // The removal string is compared against the end of the name and must fit
                     // inside it, so a string longer than the name is skipped.
-                    if (endIndex - cStr.Length >= currentIndex) 
+                    if (nameEndIndex - cStr.Length >= currentIndex) 
                     {
-                        getAstr = targetText.Substring(endIndex - cStr.Length + 1, cStr.Length);
+                        getAstr = targetText.Substring(nameEndIndex - cStr.Length + 1, cStr.Length);
                         if (cStr == getAstr)
                         {
                             return automatonMethod_ID.EndState;
@@ -484,13 +486,14 @@ namespace PPProLib_02
         /// 
         private automatonMethod_ID AllMatchRemoveString()
         {
+            int nameEndIndex = (hosoku_KAKKO_TopIndex < endIndex) ? hosoku_KAKKO_TopIndex - 1 : endIndex;
             if ((ParentNWC.removalAllSameStrings != null) && (ParentNWC.removalAllSameStrings.Count >= 1))
             {
                 foreach (string cStr in ParentNWC.removalAllSameStrings)
                 {
-                    // The match counts only when the whole name, from currentIndex+1 to endIndex,
-                    // equals the string.
-                    if ((endIndex - cStr.Length == currentIndex) && (cStr == targetText.Substring(currentIndex + 1, cStr.Length)))
+                    // The match counts only when the whole name, from currentIndex+1 to the name's
+                    // end, equals the string.
+                    if ((nameEndIndex - cStr.Length == currentIndex) && (cStr == targetText.Substring(currentIndex + 1, cStr.Length)))
                     {
                         return automatonMethod_ID.EndState;
                     }

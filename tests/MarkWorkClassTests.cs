@@ -25,13 +25,13 @@ public class MarkWorkClassTests
     }
 
     [Fact]
-    public void EmptyTextsGiveNothingAndKeepTheLastWhole()
+    public void EmptyTextsGiveNothingAndClearTheLastWhole()
     {
         markWork.bothSideMarkPickUp("部材５", "", out _, out _, out _, out _);
 
         int whole = markWork.bothSideMarkPickUp("", null, out string front, out int frontLen, out string rear, out int rearLen);
 
         Assert.Equal(("", 0, "", 0, 0), (front, frontLen, rear, rearLen, whole));
-        Assert.Equal("５", markWork.wholeOfMark);
+        Assert.Equal(("", 0), (markWork.wholeOfMark, markWork.wholeLenOfMark));
     }
 }

@@ -45,11 +45,22 @@ public class PickUpNameClassTests
     }
 
     [Theory]
-    [InlineData("断面図１０")]
-    [InlineData("請求項１０")]
-    public void RemovedNamesGiveNoName(string text)
+    [InlineData("断面図１０", "")]
+    [InlineData("請求項１０", "")]
+    [InlineData("断面図（注）１０", "（注）")]
+    [InlineData("請求項（注）１０", "（注）")]
+    public void RemovedNamesGiveNoName(string text, string information)
     {
-        Assert.Equal(("", -1, ""), PickUp(text));
+        Assert.Equal(("", -1, information), PickUp(text));
+    }
+
+    [Fact]
+    public void AHeadRemovalStringLongerThanTheNameIsNotReadPastIt()
+    {
+        using (pickUpNameClass pickUp = new pickUpNameClass("ボ", 0, nameWork))
+        {
+            Assert.Equal("ボ", pickUp.name);
+        }
     }
 }
 
