@@ -68,10 +68,14 @@ namespace PPProLib_02
         {
             inpListCtrl.inputListBox.Items.Clear();
             this.inpListCtrl.inputListLabel.Content = title;
-            // With a null list no rows are added at all, including the addCounter rows.
+            // With a null list only the addCounter blank rows are added.
             if (tviList == null)
             {
                 //追加行のみ
+                for (int cnt = 0; cnt < addCounter; cnt++)
+                {
+                    inpListCtrl.inputListBox.Items.Add(makeOneStackPanel(true, Brushes.LightBlue));
+                }
                 forFormFit();
                 cursorPositionInListBox();
                 return;

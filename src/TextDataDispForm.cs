@@ -81,9 +81,11 @@ namespace PPProLib_02
                 {
                     case System.Windows.Input.Key.Up:
                         if (index > 0) (itemsControl.Items[index - 1] as TextDataTreeViewItem).IsSelected = true;
+                        e.Handled = true;
                         break;
                     case System.Windows.Input.Key.Down:
                         if (index < itemsControl.Items.Count - 1) (itemsControl.Items[index + 1] as TextDataTreeViewItem).IsSelected = true;
+                        e.Handled = true;
                         break;
                 }
             }
@@ -142,7 +144,7 @@ namespace PPProLib_02
                 foreach (NameUnitClass.TextIndexAndNameIndexClass p in textIndexAndNameIndexList)
                 {
                     fileTitle = pAllTargetTextDataList[p.TextIndexOfTextList].fileTitle;
-                    path = pAllTargetTextDataList[p.TextIndexOfTextList].fileAllPath;
+                    path = pAllTargetTextDataList[p.TextIndexOfTextList].fileAllPath ?? "";
                     viewPath = "";
 
                     if (befFileTitle != fileTitle || befPath != path)

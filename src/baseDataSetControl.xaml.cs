@@ -308,7 +308,7 @@ namespace PPProLib_02
 
             // The handler is attached again to each replacement image so a later click toggles it
             // back.
-            img0.MouseUp += new MouseButtonEventHandler(flagImage_MouseLeftButtonUp);
+            img0.MouseLeftButtonUp += new MouseButtonEventHandler(flagImage_MouseLeftButtonUp);
 
             // The new image goes back in at index 0 so it stays in front of the text and is the
             // first Image that StackPanel_MouseRightButtonDown finds.

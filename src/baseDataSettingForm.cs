@@ -127,7 +127,9 @@ namespace PPProLib_02
         /// </summary>
         private void baseDataSettingForm_Resize(object sender, EventArgs e)
         {
-            forFormFit();
+            // Resize can come before Load has built the control; Load fits it once built.
+            if (this.baseSettingControl != null)
+                forFormFit();
         }
         /// <summary>
         /// baseSettingControlの形状をサイズに適合させる。

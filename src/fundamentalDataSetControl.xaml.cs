@@ -205,8 +205,8 @@ namespace PPProLib_02
                                             new XElement("Item", new XAttribute("uidOfImage", citem.uidOfImage),
                                                 new XElement("Text", citem.textOfTextBlock)))))),
                                     new XElement("fundamentalDataSetDesign",
-                                                new XElement("FormXPosition", ParentFormPosition.X.ToString()),
-                                                new XElement("FormYPosition", ParentFormPosition.Y.ToString()),
+                                                new XElement("FormXPosition", ParentFormPosition.X),
+                                                new XElement("FormYPosition", ParentFormPosition.Y),
                                                 new XElement("FormHeight", ParentFormHeight),
                                                 new XElement("FormWidth", ParentFormWidth))
                                     );
@@ -295,6 +295,7 @@ namespace PPProLib_02
         }
         void level1_ChangeOneLine()
         {
+            level_0_treeviewContextMenu.Visibility = Visibility.Collapsed;
             level_1_treeviewContextMenu.Visibility = Visibility.Collapsed;
             this.inputListForm = new InputListControlForm(this.edit_oneItem, InputMode.ChangeOneLine, InputPositionName.文字訂正);
             inputListForm.Disposed += inputListForm_Disposed;
@@ -314,6 +315,8 @@ namespace PPProLib_02
             // add_Items reads addPosition later, when the form calls back, so it must be set
             // before the form is shown.
             this.addPosition = inpPosName;
+            // Both menus are hidden, as this is also opened from a group header's menu.
+            level_0_treeviewContextMenu.Visibility = Visibility.Collapsed;
             level_1_treeviewContextMenu.Visibility = Visibility.Collapsed;
             this.inputListForm = new InputListControlForm(this.add_Items, InputMode.Lines, inpPosName);
             inputListForm.Disposed += inputListForm_Disposed;
@@ -324,6 +327,7 @@ namespace PPProLib_02
         void level0_allTeiseiTreeViewItem(ref List<myTreeviewItem> mytviList, string itemName = "")
         {
             level_0_treeviewContextMenu.Visibility = Visibility.Collapsed;
+            level_1_treeviewContextMenu.Visibility = Visibility.Collapsed;
             this.inputListForm = new InputListControlForm(this.edit_allItem, InputMode.List_Add_OneLine, InputPositionName.末尾に追加);
             inputListForm.Disposed += inputListForm_Disposed;
             // The form title becomes "全編集" alone when no group name is given.
@@ -795,7 +799,11 @@ namespace PPProLib_02
         {
             // Every add, edit, sort, move and delete handler acts on this item. Right-clicking the
             // header records it before the context menu opens, so each new item must wire this
-            // handler.
+            // handler. While an input form is open, the item it will change stays recorded.
+            if (inputListForm != null && !inputListForm.IsDisposed)
+            {
+                return;
+            }
             treeViewItemOnContextMenu = (sender as StackPanel).Parent as myTreeviewItem;
         }
         void initialTreeViewDataMake()

@@ -67,9 +67,9 @@ namespace PPProLib_02
         {
             get
             {
-                // 부모가 myTreeViewItem 이면 한건위 myTreeViewItem 가져가기 
+                // 부모가 myTreeViewItem 이면 부모의 최상위 myTreeViewItem 가져가기 
                 if (this.Parent != null && this.Parent is myTreeviewItem)
-                    return this.Parent as myTreeviewItem;
+                    return (this.Parent as myTreeviewItem).topTreeViewItem;
                 else
                     // this가 최상위 myTreeViewItem 이면 this 리턴
                     return this;
