@@ -106,8 +106,8 @@ namespace PPProLib_02
             int rtStrokes = 0;
             // CR-LF pairs are turned into LF first, so the LF-CR of a blank line is not taken for a
             // reversed pair; the reversed LF-CR pairs left are then turned into LF as well.
-            string workStr = TextStr.Replace("\r\n", "\n").Replace("\n\r", "\n");
-            IEnumerable<string> LineStrs = workStr.Replace("\r\n", "\n").Split('\n');
+            string workStr = TextStr.Replace("\r\n", "\n");
+            IEnumerable<string> LineStrs = workStr.Replace("\n\r", "\n").Split('\n');
             System.Windows.Forms.MessageBox.Show("内部－最初の行：" + LineStrs.First().ToString());
             System.Windows.Forms.MessageBox.Show("内部－最後の行：" + LineStrs.Last().ToString());
             //見つけてきた名称を入れるリスト

@@ -56,6 +56,13 @@ namespace PPProLib_02
         /// オートマトンの探索位置を保存します。<br />
         /// 
         int currentIndex = 0;
+        /// 
+        /// 名称の末尾です。補足括弧があれば、その開き括弧の直前です。<br />
+        /// 
+        int nameEndIndex
+        {
+            get { return (hosoku_KAKKO_TopIndex < endIndex) ? hosoku_KAKKO_TopIndex - 1 : endIndex; }
+        }
         #endregion
 
         #region <public 最終結果用変数>
@@ -459,8 +466,6 @@ namespace PPProLib_02
         private automatonMethod_ID RemoveString()
         {
             string getAstr;
-            // With a bracketed remark the name ends just before its opening bracket.
-            int nameEndIndex = (hosoku_KAKKO_TopIndex < endIndex) ? hosoku_KAKKO_TopIndex - 1 : endIndex;
             if ((ParentNWC.removalMatchStrings != null) && (ParentNWC.removalMatchStrings.Count >= 1))
             {
                 foreach( string cStr in ParentNWC.removalMatchStrings)
@@ -486,7 +491,6 @@ namespace PPProLib_02
         /// 
         private automatonMethod_ID AllMatchRemoveString()
         {
-            int nameEndIndex = (hosoku_KAKKO_TopIndex < endIndex) ? hosoku_KAKKO_TopIndex - 1 : endIndex;
             if ((ParentNWC.removalAllSameStrings != null) && (ParentNWC.removalAllSameStrings.Count >= 1))
             {
                 foreach (string cStr in ParentNWC.removalAllSameStrings)
