@@ -23,8 +23,7 @@ internal class ImeOnOffClass
     /// </summary>
     public static bool setIME(bool mode)
     {
-        IntPtr hwnd = IntPtr.Zero;
-        hwnd = GetActiveWindow();
+        IntPtr hwnd = GetActiveWindow();
         if (hwnd == IntPtr.Zero) return false;
 
         IntPtr hIME = IntPtr.Zero;

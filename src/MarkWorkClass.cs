@@ -52,17 +52,13 @@ namespace PPProLib_02
             }
             if ((frontText != null && frontText != ""))
             {
-                string pPart;
                 // reverse is true, so the run taken is at the end of frontText.
-                frontLength = findMarkStrPart(frontText, MarkCharacters, out pPart, true);
-                frontMarkPart = pPart;
+                frontLength = findMarkStrPart(frontText, MarkCharacters, out frontMarkPart, true);
             }
             if ((rearText != null && rearText != ""))
             {
-                string pPart;
                 // reverse is false, so the run taken is at the start of rearText.
-                rearLength = findMarkStrPart(rearText, MarkCharacters, out pPart, false);
-                rearMarkPart = pPart;
+                rearLength = findMarkStrPart(rearText, MarkCharacters, out rearMarkPart, false);
             }
 
             // For example, with marks "、。", frontText "abc。。" and rearText "、de" give frontLength

@@ -58,7 +58,7 @@ namespace PPProLib_02
 		/// <summary>
 		/// Read from the name worker on every call; nothing is cached here.
 		/// </summary>
-		[ComVisible(true)] public string poppedName { get { string s = hNameWork.poppedName; return s; } }
+		[ComVisible(true)] public string poppedName { get { return hNameWork.poppedName; } }
 
 		[ComVisible(true)] public void IMEoff() { ImeOnOffClass.setIME(false); }
 		[ComVisible(true)] public void IMEon()  { ImeOnOffClass.setIME(true); }

@@ -6,8 +6,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Documents;
 using System.IO;
-//=========
-using PPProLib_02;
 using System.Runtime.InteropServices;
 
 namespace PPProLib_02
@@ -108,8 +106,8 @@ namespace PPProLib_02
             // reversed pair; the reversed LF-CR pairs left are then turned into LF as well.
             string workStr = TextStr.Replace("\r\n", "\n");
             IEnumerable<string> LineStrs = workStr.Replace("\n\r", "\n").Split('\n');
-            System.Windows.Forms.MessageBox.Show("内部－最初の行：" + LineStrs.First().ToString());
-            System.Windows.Forms.MessageBox.Show("内部－最後の行：" + LineStrs.Last().ToString());
+            System.Windows.Forms.MessageBox.Show("内部－最初の行：" + LineStrs.First());
+            System.Windows.Forms.MessageBox.Show("内部－最後の行：" + LineStrs.Last());
             //見つけてきた名称を入れるリスト
             List<string> tmpNameList = new List<string>();
             // Every line adds to the same list, so the whole text becomes a single entry.
@@ -147,8 +145,8 @@ namespace PPProLib_02
                     //
                     if (LineStrs.Count() > 0)
                     {
-                        System.Windows.Forms.MessageBox.Show("外部－最初の行：" + LineStrs.First().ToString());
-                        System.Windows.Forms.MessageBox.Show("外部－最後の行：" + LineStrs.Last().ToString());
+                        System.Windows.Forms.MessageBox.Show("外部－最初の行：" + LineStrs.First());
+                        System.Windows.Forms.MessageBox.Show("外部－最後の行：" + LineStrs.Last());
                         foreach (string LiStr in LineStrs)
                         {
                             getNameListFromLineStr(markStr, LiStr, ref tmpNameList);

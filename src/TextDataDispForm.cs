@@ -190,11 +190,8 @@ namespace PPProLib_02
                 // one.
                 if (textDataDisp_UserControl1.TextDataTreeView.SelectedItem is TextDataTreeViewItem)
                 {
-                    if (textDataDisp_UserControl1.TextDataTreeView.SelectedItem is TextDataTreeViewItem)
-                    {
-                        TextDataTreeViewItem sl = textDataDisp_UserControl1.TextDataTreeView.SelectedItem as TextDataTreeViewItem;
-                        (sl.Parent as TreeViewItem).ContextMenu = null;
-                    }
+                    TextDataTreeViewItem sl = textDataDisp_UserControl1.TextDataTreeView.SelectedItem as TextDataTreeViewItem;
+                    (sl.Parent as TreeViewItem).ContextMenu = null;
                 }
                 else
                 {

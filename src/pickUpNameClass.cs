@@ -137,10 +137,9 @@ namespace PPProLib_02
         {
             indexOfText = -1;
             //
-            automatonMethod_ID oldState = automatonMethod_ID.End_BetwixtKakkoString;
             // The bracket pass runs once, before the loop, and only at the very end of the region;
             // a remark deeper inside the name is never split off.
-            oldState = betwixtKakkoString();
+            automatonMethod_ID oldState = betwixtKakkoString();
             // The counter is reset here so the loop's stop rule starts fresh after the bracket
             // pass.
             this.Stage1_NotFindCounter = 0;
@@ -351,8 +350,8 @@ namespace PPProLib_02
         {
             // These ranges are katakana in the Japanese block, including the prolonged sound mark;
             // the gap at 12539 leaves out the middle dot.
-            return (((12449 <= (System.Int32)srcChar) && ((System.Int32)srcChar <= 12538)) 
-                || ((12540 <= (System.Int32)srcChar) && ((System.Int32)srcChar <= 12543)));
+            return (((12449 <= srcChar) && (srcChar <= 12538)) 
+                || ((12540 <= srcChar) && (srcChar <= 12543)));
         }
 
         /// 
