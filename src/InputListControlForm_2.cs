@@ -269,7 +269,7 @@ public partial class InputListControlForm_2 : Form
                     tbxObj.Select(0, 0);    // 始めからリスボ操作しても、文字列直接指定した後でないと、選択モードにならない。
                 tbxObj!.Focus();
             }
-            catch (Exception e) { _ = e.Message; }
+            catch (Exception) { }
             // テキストボックスに入るキーボード操作を、複数の項目指定が出来る様にした。
 
             System.Windows.Forms.SendKeys.Send("{DOWN}");      // 一度カーソルをダウンアップする事で、始めからテキストボックスの内容をフォーカスした状態になる。

@@ -144,7 +144,7 @@ public partial class TextDataDisp_UserControl : UserControl
                             formWidth = int.Parse(xe_child.Value);
                             break;
                         case "SplitterPosition":
-                            this!.BaseGrid.ColumnDefinitions[0].Width = new System.Windows.GridLength(
+                            this.BaseGrid.ColumnDefinitions[0].Width = new System.Windows.GridLength(
                                 double.Parse(xe_child.Value, System.Globalization.CultureInfo.InvariantCulture));
                             break;
                     }
@@ -172,7 +172,7 @@ public partial class TextDataDisp_UserControl : UserControl
             new XElement("FormYPosition", formPosition.Y.ToString()),
             new XElement("FormHeight", formHeight),
             new XElement("FormWidth", formWidth),
-            new XElement("SplitterPosition", this!.BaseGrid.ColumnDefinitions[0].ActualWidth));
+            new XElement("SplitterPosition", this.BaseGrid.ColumnDefinitions[0].ActualWidth));
 
         xd.Add(textDataDispDesign);
         var externalFileListPath = PPProDataClass.allPath + "\\ETextDataDispDesign.xml";

@@ -240,13 +240,13 @@ namespace PPProLib_02
             {
                 // Each pair is matched from both sides, so the same lookup turns "on" into "off"
                 // and "off" into "on".
-                if ((string)tpGr.Item1.Item1 == currentUid)
+                if (tpGr.Item1.Item1 == currentUid)
                 {
                     return tpGr.Item2;
                 }
                 else
                 {
-                    if ((string)tpGr.Item2.Item1 == currentUid)
+                    if (tpGr.Item2.Item1 == currentUid)
                     {
                         return tpGr.Item1;
                     }

@@ -135,7 +135,7 @@ namespace PPProLib_02
 						pWordInstance.Visible = true;
 
 						Microsoft.Office.Interop.Word.Documents pDocs = pWordInstance.Documents;
-						Object pTargetFileObj = (Object)pTargetFile;
+						Object pTargetFileObj = pTargetFile;
 						// Missing.Value fills the optional ref parameters of Documents.Open so
 						// that Word's defaults apply.
 						Object pMissing = System.Reflection.Missing.Value;
