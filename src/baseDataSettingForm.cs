@@ -50,13 +50,13 @@ namespace PPProLib_02
 
         private void baseDataSettingForm_Load(object sender, EventArgs e)
         {
-            bool alreadyStarted;
+            bool createdNew;
 
             // A named mutex allows only one window; if createdNew is false, another instance
             // already holds "bDSF" and this one closes.
-            objMutex = new System.Threading.Mutex(true, "bDSF", out alreadyStarted);
+            objMutex = new System.Threading.Mutex(true, "bDSF", out createdNew);
 
-            if (alreadyStarted == false)
+            if (createdNew == false)
             {
                 this.Close();
                 return;
@@ -68,7 +68,7 @@ namespace PPProLib_02
 
             baseSettingElementHost = new System.Windows.Forms.Integration.ElementHost();
 
-            baseSettingElementHost.Child = baseSettingControl as System.Windows.UIElement;
+            baseSettingElementHost.Child = baseSettingControl;
 
             this.Controls.Add(baseSettingElementHost);
 
@@ -80,8 +80,7 @@ namespace PPProLib_02
 
             // These callbacks let the WPF control read and set the form's position and size.
             baseSettingControl.getFormPosition = () => {
-                System.Drawing.Point po = this.Location;
-                return new System.Windows.Point(po.X, this.Location.Y);
+                return new System.Windows.Point(this.Location.X, this.Location.Y);
             };
 
             baseSettingControl.setFormPosition = (pos) => { this.Location = new System.Drawing.Point((int)pos.X, (int)pos.Y); };
