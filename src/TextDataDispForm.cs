@@ -149,11 +149,11 @@ namespace PPProLib_02
 
                     if (befFileTitle != fileTitle || befPath != path)
                     {
-                        // A null or empty path marks text without a file and is shown as {内部}.
-                        if (path == null || path == "")
+                        // A null or empty path, read above as "", marks text without a file and is
+                        // shown as {内部}.
+                        if (path == "")
                         {
                             viewPath = "{内部}";
-                            path = "";
                         }
                         else
                         {
